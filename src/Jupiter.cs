@@ -168,7 +168,7 @@ namespace PlanetRiseSet
         {
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
 
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Jupiter, observer, 0.0, UtcAstroTime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Jupiter, observer, 0.0, UtcAstroTime, 1);
 
             return culminationtime.time.ToUtcDateTime().AddHours(9);
         }
@@ -181,7 +181,7 @@ namespace PlanetRiseSet
 
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
 
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Jupiter, observer, 0.0, utctime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Jupiter, observer, 0.0, utctime, 1);
 
             return culminationtime.time.ToUtcDateTime().AddHours(9);
         }
@@ -190,7 +190,7 @@ namespace PlanetRiseSet
         {
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
             // Altitude at the next culmination, not at the start time.
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Jupiter, observer, 0.0, UtcAstroTime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Jupiter, observer, 0.0, UtcAstroTime, 1);
 
             return culminationtime.hor.altitude;
         }

@@ -129,7 +129,7 @@ namespace PlanetRiseSet
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
 
             // Next meridian crossing within one day of the start time.
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mars, observer, 0.0, UtcAstroTime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mars, observer, 0.0, UtcAstroTime, 1);
             
             return culminationtime.time.ToUtcDateTime().AddHours(9);
         }
@@ -142,7 +142,7 @@ namespace PlanetRiseSet
 
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
 
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mars, observer, 0.0, utctime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mars, observer, 0.0, utctime, 1);
 
             return culminationtime.time.ToUtcDateTime().AddHours(9);
         }
@@ -151,7 +151,7 @@ namespace PlanetRiseSet
         {
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
             // Gives altitude at culmination rather than the current altitude.
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mars, observer, 0.0, UtcAstroTime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mars, observer, 0.0, UtcAstroTime, 1);
 
             return culminationtime.hor.altitude;
         }

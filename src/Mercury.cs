@@ -146,7 +146,7 @@ namespace PlanetRiseSet
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
 
             // Next meridian crossing within one day, shifted nine hours from UTC.
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mercury, observer, 0.0, UtcAstroTime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mercury, observer, 0.0, UtcAstroTime, 1);
 
             return culminationtime.time.ToUtcDateTime().AddHours(9);
         }
@@ -159,7 +159,7 @@ namespace PlanetRiseSet
 
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
 
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mercury, observer, 0.0, utctime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mercury, observer, 0.0, utctime, 1);
 
             return culminationtime.time.ToUtcDateTime().AddHours(9);
         }
@@ -168,7 +168,7 @@ namespace PlanetRiseSet
         {
             CosineKitty.Observer observer = new CosineKitty.Observer(Ido, Keido, Elevation);
             // Altitude at culmination, not at the start time.
-            CosineKitty.HourAngleEvent culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mercury, observer, 0.0, UtcAstroTime, 1);
+            CosineKitty.HourAngleInfo culminationtime = CosineKitty.Astronomy.SearchHourAngle(CosineKitty.Body.Mercury, observer, 0.0, UtcAstroTime, 1);
 
             return culminationtime.hor.altitude;
         }

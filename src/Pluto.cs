@@ -49,7 +49,7 @@ namespace PlanetRiseSet {
         /// <summary>
         /// This value feeds the apparent diameter calculation in ApparentDiameter.
         /// </summary>
-        public double PlutoDiameter { get; private set; } = 1737.4;
+        public double PlutoDiameter { get; private set; } = 1188.3;
 
         public double PlutoRa { get; set; }
 

@@ -15,7 +15,9 @@ namespace PlanetRiseSet
             Application.SetCompatibleTextRenderingDefault(false);
 
             // See https://aka.ms/applicationconfiguration for more information
+#if NETCOREAPP
             Application.SetHighDpiMode(HighDpiMode.SystemAware); //高DPI対策
+#endif
         }
     }
 }

@@ -162,7 +162,7 @@ namespace PlanetRiseSet
 
         public override double Mag()
         {
-            IlluminationInfo magnitude = Astronomy.Illumination(Body.Sun, UtcAstroTime);
+            IllumInfo magnitude = Astronomy.Illumination(Body.Sun, UtcAstroTime);
             return magnitude.mag;
         }
 

@@ -148,7 +148,7 @@ namespace PlanetRiseSet
 
         public override double Mag()
         {
-            IlluminationInfo magnitude = Astronomy.Illumination(Body.Uranus, UtcAstroTime);
+            IllumInfo magnitude = Astronomy.Illumination(Body.Uranus, UtcAstroTime);
             return magnitude.mag;
         }
 

@@ -145,7 +145,7 @@ namespace PlanetRiseSet
 
         public override double Mag()
         {
-            IlluminationInfo magnitude = Astronomy.Illumination(Body.Venus, UtcAstroTime);
+            IllumInfo magnitude = Astronomy.Illumination(Body.Venus, UtcAstroTime);
             return magnitude.mag;
         }
 
