@@ -73,10 +73,16 @@ namespace CosineKitty
         private static double Horizon(Body body, AstroTime time, Observer observer, out double hourAngle, out double radius)
         {
             Vec vec = Ephemeris.TopocentricOfDate(body, time, observer, out double lst);
-            double km = vec.Length * Ephemeris.KmPerAu;
-            radius = body == Body.Sun ? Math.Asin(Ephemeris.SunRadiusKm / km) * Ephemeris.Rad2Deg
-                : body == Body.Moon ? Math.Asin(Ephemeris.MoonRadiusKm / km) * Ephemeris.Rad2Deg : 0;
+            radius = Radius(body, vec);
             return Ephemeris.Altitude(vec, lst, observer, out hourAngle);
+        }
+
+        /// <summary>Apparent radius in degrees of the Sun or the Moon at the vector's distance; 0 for a planet.</summary>
+        private static double Radius(Body body, Vec vec)
+        {
+            double km = vec.Length * Ephemeris.KmPerAu;
+            return body == Body.Sun ? Math.Asin(Ephemeris.SunRadiusKm / km) * Ephemeris.Rad2Deg
+                : body == Body.Moon ? Math.Asin(Ephemeris.MoonRadiusKm / km) * Ephemeris.Rad2Deg : 0;
         }
 
         public static AstroTime? SearchRiseSet(Body body, Observer observer, Direction direction, AstroTime startTime, double limitDays, double metersAboveGround = 0.0)

@@ -105,10 +105,11 @@ namespace CosineKitty
         private static double Separation(double ut, Observer observer, out double sunRadius, out double moonRadius, out double sunAltitude)
         {
             var time = new AstroTime(ut);
-            sunAltitude = Horizon(Body.Sun, time, observer, out _, out sunRadius);
-            Horizon(Body.Moon, time, observer, out _, out moonRadius);
-            Vec sun = Ephemeris.TopocentricOfDate(Body.Sun, time, observer, out _);
+            Vec sun = Ephemeris.TopocentricOfDate(Body.Sun, time, observer, out double lst);
             Vec moon = Ephemeris.TopocentricOfDate(Body.Moon, time, observer, out _);
+            sunRadius = Radius(Body.Sun, sun);
+            moonRadius = Radius(Body.Moon, moon);
+            sunAltitude = Ephemeris.Altitude(sun, lst, observer, out _);
             return Math.Acos(Math.Min(1, sun.Dot(moon) / (sun.Length * moon.Length))) * Ephemeris.Rad2Deg;
         }
 
