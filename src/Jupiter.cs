@@ -227,7 +227,7 @@ namespace PlanetRiseSet
         }
 
         /// <summary>
-        /// Scans for the Sun–Jupiter longitude difference coming within 0.4° of 180°, i.e.
+        /// Scans minute by minute for the Sun–Jupiter longitude difference reaching 180°, i.e.
         /// opposition.
         /// </summary>
         public DateTime conjunction()
@@ -236,9 +236,8 @@ namespace PlanetRiseSet
 
             for (int i = 0; i < 725600; i++)
             {
-                // Adds i minutes on pass i, so the steps grow: total offset is 0+1+2+…, not one
-                // minute per pass.
-                utc = utc.AddMinutes(i);
+                // One minute per pass.
+                utc = utc.AddMinutes(1);
 
                 CosineKitty.AstroTime utctime = new CosineKitty.AstroTime(utc);
 
@@ -246,7 +245,7 @@ namespace PlanetRiseSet
 
                 double zodiacal_end = 180.0;
 
-                if (Math.Abs(zodiacal_start - zodiacal_end) < 0.4)
+                if (zodiacal_start >= zodiacal_end && zodiacal_start - zodiacal_end < 0.4)
                 {
                     return utctime.ToUtcDateTime().AddHours(9);
                 }

@@ -195,10 +195,10 @@ namespace PlanetRiseSet
         {
             DateTime utc = UtcTime;
 
-            for (int i = 0; i < 1025600; i++)
+            for (int i = 0; i < 1170000; i++)
             {
-                // Step grows each pass: offset after n passes is n(n−1)/2 minutes.
-                utc = utc.AddMinutes(i);
+                // One minute per pass.
+                utc = utc.AddMinutes(1);
 
                 CosineKitty.AstroTime utctime = new CosineKitty.AstroTime(utc);
 
@@ -206,7 +206,7 @@ namespace PlanetRiseSet
 
                 double zodiacal_end = 180.0;
 
-                if (Math.Abs(zodiacal_start - zodiacal_end) < 0.6)
+                if (zodiacal_start >= zodiacal_end && zodiacal_start - zodiacal_end < 0.6)
                 {
                     return utctime.ToUtcDateTime().AddHours(9);
                 }

@@ -176,8 +176,9 @@ namespace PlanetRiseSet {
                 var atas_Time = new AstroTime(surveyTime);
 
                 // Opposition is when the Sun–Neptune longitude difference is 180°; the first
-                // minute within 0.4° of it is returned.
-                if (Math.Abs(Astronomy.PairLongitude(Body.Sun, Body.Neptune, atas_Time) - 180) <= 0.4) {
+                // minute it reaches 180° is returned.
+                double difference = Astronomy.PairLongitude(Body.Sun, Body.Neptune, atas_Time) - 180;
+                if (difference >= 0 && difference <= 0.4) {
                     return atas_Time.ToUtcDateTime().AddHours(9);
                 }
             }

@@ -177,9 +177,10 @@ namespace PlanetRiseSet {
                 surveyTime = surveyTime.AddMinutes(surveyInterval);
                 var atas_Time = new AstroTime(surveyTime);
 
-                // The first minute where the Sun–Pluto longitude difference is within 0.4° of 180°
-                // is returned, in Japan time.
-                if (Math.Abs(Astronomy.PairLongitude(Body.Sun, Body.Pluto, atas_Time) - 180) <= 0.4) {
+                // The first minute where the Sun–Pluto longitude difference reaches 180° is
+                // returned, in Japan time.
+                double difference = Astronomy.PairLongitude(Body.Sun, Body.Pluto, atas_Time) - 180;
+                if (difference >= 0 && difference <= 0.4) {
                     return atas_Time.ToUtcDateTime().AddHours(9);
                 }
             }

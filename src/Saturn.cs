@@ -155,11 +155,12 @@ namespace PlanetRiseSet
             DateTime calctime = UtcTime;
             for(int i=0;i<725600;i++)
             {
-                calctime = calctime.AddMinutes(i);
+                calctime = calctime.AddMinutes(1);
                 AstroTime tmp_time = new AstroTime(calctime);
-                // An elongation within 0.4 degrees of 180 is accepted as opposition. The time is
+                // The first minute the elongation reaches 180 degrees is opposition. The time is
                 // returned in Japan time.
-                if (Math.Abs(Astronomy.PairLongitude(Body.Sun, Body.Saturn, tmp_time) - 180) < 0.4)
+                double elongation = Astronomy.PairLongitude(Body.Sun, Body.Saturn, tmp_time) - 180;
+                if (elongation >= 0 && elongation < 0.4)
                 {
                     return tmp_time.ToUtcDateTime().AddHours(9);
 

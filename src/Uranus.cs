@@ -181,13 +181,12 @@ namespace PlanetRiseSet
             DateTime _workTime = UtcTime;
             for (int i = 0; i < 725600; i++)
             {
-                _workTime = _workTime.AddMinutes(i);
+                _workTime = _workTime.AddMinutes(1);
                 AstroTime dateTimeAstroTime = new AstroTime(_workTime);
                 // PairLongitude gives the Sun-minus-Uranus ecliptic longitude in degrees, 0 to
-                // 360. The first sample within 0.5° of 180 is accepted. Near that point the
-                // difference changes by about 1° a day, so the result can be hours from the exact
-                // moment.
-                if (Math.Abs(Astronomy.PairLongitude(Body.Sun, Body.Uranus, dateTimeAstroTime) - 180) < 0.5)
+                // 360, growing by about 1° a day. The first minute it reaches 180 is accepted.
+                double difference = Astronomy.PairLongitude(Body.Sun, Body.Uranus, dateTimeAstroTime) - 180;
+                if (difference >= 0 && difference < 0.5)
                 {
                     // Returned in Japan time like the other results.
                     return dateTimeAstroTime.ToUtcDateTime().AddHours(9);

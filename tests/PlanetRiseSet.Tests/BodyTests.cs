@@ -139,7 +139,11 @@ namespace PlanetRiseSet.Tests
         public void Opposition(string name, string opposition)
         {
             CelestialBody body = Create(name, TokyoKeido, TokyoIdo, "2026-12-14");
-            Near(opposition, (DateTime)body.GetType().GetProperty("ConjunctionTime")!.GetValue(body)!, 1440);
+            var conjunction = (DateTime)body.GetType().GetProperty("ConjunctionTime")!.GetValue(body)!;
+            Near(opposition, conjunction, 1440);
+            // The moment of opposition itself, not the first minute within the accepted window.
+            var utc = new CosineKitty.AstroTime(DateTime.SpecifyKind(conjunction.AddHours(-9), DateTimeKind.Utc));
+            Assert.InRange(CosineKitty.Astronomy.PairLongitude(CosineKitty.Body.Sun, (CosineKitty.Body)Enum.Parse(typeof(CosineKitty.Body), name), utc), 180, 180.01);
         }
 
         [Fact]
