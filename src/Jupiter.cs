@@ -42,7 +42,9 @@ namespace PlanetRiseSet
             JupiterApDiameter = ApparentDiameter();
             JupiterRa = Ra();
             JupiterDec = Dec();
-            Constellation = Constellation_Caliculate(JupiterRa, JupiterDec);
+            // The constellation lookup takes J2000 coordinates, not the ones of date shown above.
+            CosineKitty.Equatorial j2000 = CosineKitty.Astronomy.Equator(CosineKitty.Body.Jupiter, UtcAstroTime, new CosineKitty.Observer(Ido, Keido, Elevation), CosineKitty.EquatorEpoch.J2000, CosineKitty.Aberration.Corrected);
+            Constellation = Constellation_Caliculate(j2000.ra, j2000.dec);
             JupiterriseTime_Text = Rise_Text();
             JupitersetTime_Text = Set_Text();
             JupiterCulTime_Text = Cul_Text();

@@ -36,7 +36,9 @@ namespace PlanetRiseSet
             MarsApDiameter = ApparentDiameter();
             MarsRa = Ra();
             MarsDec = Dec();
-            Constellation = Constellation_Caliculate(MarsRa, MarsDec);
+            // The constellation lookup takes J2000 coordinates, not the ones of date shown above.
+            CosineKitty.Equatorial j2000 = CosineKitty.Astronomy.Equator(CosineKitty.Body.Mars, UtcAstroTime, new CosineKitty.Observer(Ido, Keido, Elevation), CosineKitty.EquatorEpoch.J2000, CosineKitty.Aberration.Corrected);
+            Constellation = Constellation_Caliculate(j2000.ra, j2000.dec);
             MarsriseTime_Text = Rise_Text();
             MarssetTime_Text = Set_Text();
             MarsCulTime_Text = Cul_Text();

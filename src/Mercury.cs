@@ -57,7 +57,9 @@ namespace PlanetRiseSet
             MercuryApDiameter = ApparentDiameter();
             MercuryRa = Ra();
             MercuryDec = Dec();
-            Constellation = Constellation_Caliculate(MercuryRa, MercuryDec);
+            // The constellation lookup takes J2000 coordinates, not the ones of date shown above.
+            CosineKitty.Equatorial j2000 = CosineKitty.Astronomy.Equator(CosineKitty.Body.Mercury, UtcAstroTime, new CosineKitty.Observer(Ido, Keido, Elevation), CosineKitty.EquatorEpoch.J2000, CosineKitty.Aberration.Corrected);
+            Constellation = Constellation_Caliculate(j2000.ra, j2000.dec);
             MercuryriseTime_Text = Rise_Text();
             MercurysetTime_Text = Set_Text();
             MercuryCulTime_Text = Cul_Text();
