@@ -116,7 +116,7 @@ namespace PlanetRiseSet
         {
             // Culminations from the two start times falling within one second (10,000,000 ticks)
             // are treated as no culmination on the day, so dashes are shown.
-            if (Math.Abs(JupiterCulTime.Ticks - JupiterCompareTime.Ticks) < 10000000)
+            if (Math.Abs(JupiterCulTime.Ticks - JupiterCompareTime.Ticks) < TimeSpan.TicksPerSecond)
             {
                 return "-- : --";
             }

@@ -77,7 +77,7 @@ namespace PlanetRiseSet
         {
             // A difference below one second between the two culmination searches means no separate
             // culmination, so dashes are shown.
-            if (Math.Abs(MarsCulTime.Ticks - MarsCompareTime.Ticks) < 10000000)
+            if (Math.Abs(MarsCulTime.Ticks - MarsCompareTime.Ticks) < TimeSpan.TicksPerSecond)
             {
                 return "-- : --";
             }

@@ -98,7 +98,7 @@ namespace PlanetRiseSet
         public override string Cul_Text()
         {
             // Culminations from both start times within one second mean none on the day.
-            if (Math.Abs(MercuryCulTime.Ticks - MercuryCompareTime.Ticks) < 10000000)
+            if (Math.Abs(MercuryCulTime.Ticks - MercuryCompareTime.Ticks) < TimeSpan.TicksPerSecond)
             {
                 return "-- : --";
             }

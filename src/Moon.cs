@@ -94,7 +94,7 @@ namespace PlanetRiseSet {
             // If the culmination found from this time and the one found from CompareTime are under
             // one second apart (10,000,000 ticks), both searches landed on the same event and no
             // time is shown.
-            if (Math.Abs(MoonCulTime.Ticks - MoonCompareTime.Ticks) < 10000000) { return "-- : --"; }
+            if (Math.Abs(MoonCulTime.Ticks - MoonCompareTime.Ticks) < TimeSpan.TicksPerSecond) { return "-- : --"; }
             else { return MoonCulTime.ToString(@"HH:mm"); }
         }
 

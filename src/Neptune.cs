@@ -80,7 +80,7 @@ namespace PlanetRiseSet {
         public override string Cul_Text() {
             // A gap of under one second between the two culmination searches means they found the
             // same event, so no time is shown.
-            if (Math.Abs(NeptuneCulTime.Ticks - NeptuneCompareTime.Ticks) < 10000000) { return "-- : --"; }
+            if (Math.Abs(NeptuneCulTime.Ticks - NeptuneCompareTime.Ticks) < TimeSpan.TicksPerSecond) { return "-- : --"; }
             else { return NeptuneCulTime.ToString(@"HH:mm"); }
         }
 

@@ -83,7 +83,7 @@ namespace PlanetRiseSet {
         public override string Cul_Text() {
             // Under one second (10,000,000 ticks) means both searches found the same culmination,
             // so a blank is shown.
-            if (Math.Abs(PlutoCulTime.Ticks - PlutoCompareTime.Ticks) < 10000000) { return "-- : --"; }
+            if (Math.Abs(PlutoCulTime.Ticks - PlutoCompareTime.Ticks) < TimeSpan.TicksPerSecond) { return "-- : --"; }
             else { return PlutoCulTime.ToString(@"HH:mm"); }
         }
 

@@ -71,7 +71,7 @@ namespace PlanetRiseSet
         {
             // Both culmination searches landing within one second (10,000,000 ticks) of each other
             // means no separate transit falls in this day's window, so a placeholder is shown.
-            if (Math.Abs(SaturnCulTime.Ticks - SaturnCompareTime.Ticks) < 10000000) { return "-- : --"; }
+            if (Math.Abs(SaturnCulTime.Ticks - SaturnCompareTime.Ticks) < TimeSpan.TicksPerSecond) { return "-- : --"; }
             return SaturnCulTime.ToString("HH:mm");
 
         }

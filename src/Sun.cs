@@ -91,7 +91,7 @@ namespace PlanetRiseSet
             // 10,000,000 ticks of 100 ns make one second. The time is blanked when the
             // culminations found from the current time and from CompareTime fall within a second
             // of each other.
-            if (Math.Abs(SunCulTime.Ticks - SunCompareTime.Ticks) < 10000000)
+            if (Math.Abs(SunCulTime.Ticks - SunCompareTime.Ticks) < TimeSpan.TicksPerSecond)
             {
                 return "-- : --";
             }

@@ -82,7 +82,7 @@ namespace PlanetRiseSet
         {
             // Blanked when both culmination searches land within one second (10,000,000 ticks) of
             // each other.
-            if (Math.Abs(UranusCulTime.Ticks - UranusCompareTime.Ticks) < 10000000)
+            if (Math.Abs(UranusCulTime.Ticks - UranusCompareTime.Ticks) < TimeSpan.TicksPerSecond)
             {
                 return "-- : --";
             }

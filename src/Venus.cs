@@ -81,7 +81,7 @@ namespace PlanetRiseSet
         public override string Cul_Text()
         { 
             // Blanked when both culmination searches agree to within one second.
-            if (Math.Abs(VenusCulTime.Ticks - VenusCompareTime.Ticks) < 10000000)
+            if (Math.Abs(VenusCulTime.Ticks - VenusCompareTime.Ticks) < TimeSpan.TicksPerSecond)
             {
                 return "-- : --";
             }
