@@ -55,31 +55,31 @@ namespace PlanetRiseSet
 
         public DateTime GRSNextTransit(DateTime latestTransitTime)
         {
-            DateTime time = DateTime.Now;
+            DateTime now = DateTime.Now;
             // Shifts UtcTime by nine hours so it can be compared with the local clock in
             // DateTime.Now.
-            DateTime utc = UtcTime.AddHours(9);
+            DateTime jst = UtcTime.AddHours(9);
 
             // When the shown date is today and its hour is not after now, counting starts from
             // now; otherwise it starts from the shown time.
-            if (utc.Hour <= time.Hour && utc.Day == time.Day && utc.Month == time.Month && utc.Year == time.Year)
+            if (jst.Hour <= now.Hour && jst.Day == now.Day && jst.Month == now.Month && jst.Year == now.Year)
             {
-                TimeSpan elapsedTime = time - latestTransitTime;
+                TimeSpan elapsedTime = now - latestTransitTime;
 
                 // Whole rotations since the reference; e.g. 100000 s elapsed / 35760 gives 2, so
                 // the next transit is 3 × 35760 = 107280 s after the reference.
-                int remainder = (int)(elapsedTime.TotalSeconds / JupiterRotation);
+                int rotations = (int)(elapsedTime.TotalSeconds / JupiterRotation);
 
-                return latestTransitTime.AddSeconds(JupiterRotation * (remainder + 1));
+                return latestTransitTime.AddSeconds(JupiterRotation * (rotations + 1));
 
             }
             else
             {
-                TimeSpan elapsedTime = utc - latestTransitTime;
+                TimeSpan elapsedTime = jst - latestTransitTime;
 
-                int remainder = (int)(elapsedTime.TotalSeconds / JupiterRotation);
+                int rotations = (int)(elapsedTime.TotalSeconds / JupiterRotation);
 
-                return latestTransitTime.AddSeconds(JupiterRotation * (remainder + 1));
+                return latestTransitTime.AddSeconds(JupiterRotation * (rotations + 1));
 
             }
         }
@@ -88,9 +88,9 @@ namespace PlanetRiseSet
         public override string Rise_Text()
         {
             // Sentinel date that Rise returns when no rising is found, shown as a blank time.
-            DateTime setdate = new DateTime(1911, 11, 11);
+            DateTime defaultTime = new DateTime(1911, 11, 11);
 
-            if (Jupiterrisetime == setdate)
+            if (Jupiterrisetime == defaultTime)
             {
                 return "-- : --";
             }
@@ -101,9 +101,9 @@ namespace PlanetRiseSet
 
         public override string Set_Text()
         {
-            DateTime setdate = new DateTime(1911, 11, 11);
+            DateTime defaultTime = new DateTime(1911, 11, 11);
 
-            if (Jupitersettime == setdate)
+            if (Jupitersettime == defaultTime)
             {
                 return "-- : --";
             }

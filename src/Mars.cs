@@ -49,9 +49,9 @@ namespace PlanetRiseSet
         public override string Rise_Text()
         {
             // Must match the date Rise returns on failure, or failures would print as a real time.
-            DateTime setdate = new DateTime(1911, 11, 11);
+            DateTime defaultTime = new DateTime(1911, 11, 11);
 
-            if (Marsrisetime == setdate)
+            if (Marsrisetime == defaultTime)
             {
                 return "-- : --";
             }
@@ -62,9 +62,9 @@ namespace PlanetRiseSet
 
         public override string Set_Text()
         {
-            DateTime setdate = new DateTime(1911, 11, 11);
+            DateTime defaultTime = new DateTime(1911, 11, 11);
 
-            if (Marssettime == setdate)
+            if (Marssettime == defaultTime)
             {
                 return "-- : --";
             }

@@ -71,9 +71,9 @@ namespace PlanetRiseSet
         public override string Rise_Text()
         {
             // Matches the failure date from Rise so a missing rise is shown as dashes.
-            DateTime setdate = new DateTime(1911, 11, 11);
+            DateTime defaultTime = new DateTime(1911, 11, 11);
 
-            if (Mercuryrisetime == setdate)
+            if (Mercuryrisetime == defaultTime)
             {
                 return "-- : --";
             }
@@ -84,9 +84,9 @@ namespace PlanetRiseSet
 
         public override string Set_Text()
         {
-            DateTime setdate = new DateTime(1911, 11, 11);
+            DateTime defaultTime = new DateTime(1911, 11, 11);
 
-            if (Mercurysettime == setdate)
+            if (Mercurysettime == defaultTime)
             {
                 return "-- : --";
             }

@@ -125,14 +125,14 @@ namespace PlanetRiseSet {
         //南中クラスメソッド
         public override DateTime CulimationTime() {
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var Time = CosineKitty.Astronomy.SearchHourAngle(Body.Moon, observer1, 0, UtcAstroTime);
-            return Time.time.ToUtcDateTime().AddHours(9);
+            var culmination = CosineKitty.Astronomy.SearchHourAngle(Body.Moon, observer1, 0, UtcAstroTime);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
         public override DateTime CulimationTime_Compare() {
-            var atas_Time = new AstroTime(CompareTime);
+            var astroTime = new AstroTime(CompareTime);
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var Time = CosineKitty.Astronomy.SearchHourAngle(Body.Moon, observer1, 0, atas_Time);
-            return Time.time.ToUtcDateTime().AddHours(9);
+            var culmination = CosineKitty.Astronomy.SearchHourAngle(Body.Moon, observer1, 0, astroTime);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
 
         //高度クラスメソッド
@@ -146,8 +146,8 @@ namespace PlanetRiseSet {
 
         //等級クラスメソッド
         public override double Mag() {
-            var Time = CosineKitty.Astronomy.Illumination(Body.Moon, UtcAstroTime);
-            return Time.mag;
+            var illumination = CosineKitty.Astronomy.Illumination(Body.Moon, UtcAstroTime);
+            return illumination.mag;
         }
 
         //視直径クラスメソッド
@@ -186,13 +186,13 @@ namespace PlanetRiseSet {
         public DateTime Lunar_Eclipse() {
             // The search starts at the observation time and returns the next lunar eclipse, whose
             // peak is shown here in Japan time.
-            var andoTime = CosineKitty.Astronomy.SearchLunarEclipse(UtcAstroTime);
-            var theTime = andoTime.peak.ToUtcDateTime().AddHours(9);
+            var eclipse = CosineKitty.Astronomy.SearchLunarEclipse(UtcAstroTime);
+            var theTime = eclipse.peak.ToUtcDateTime().AddHours(9);
             return theTime;
         }
         public String Lunar_Eclipse_Kind() {
-            var kind = CosineKitty.Astronomy.SearchLunarEclipse(UtcAstroTime);
-            var ec_kind = kind.kind;
+            var eclipse = CosineKitty.Astronomy.SearchLunarEclipse(UtcAstroTime);
+            var ec_kind = eclipse.kind;
             // The kind is matched by its enum name; any other value shows the error text.
             switch (ec_kind.ToString()) {
                 case "Partial":

@@ -109,14 +109,14 @@ namespace PlanetRiseSet {
         //南中クラスメソッド
         public override DateTime CulimationTime() {
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var Time = CosineKitty.Astronomy.SearchHourAngle(Body.Neptune, observer1, 0, UtcAstroTime);
-            return Time.time.ToUtcDateTime().AddHours(9);
+            var culmination = CosineKitty.Astronomy.SearchHourAngle(Body.Neptune, observer1, 0, UtcAstroTime);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
         public override DateTime CulimationTime_Compare() {
-            var atas_Time = new AstroTime(CompareTime);
+            var astroTime = new AstroTime(CompareTime);
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var Time = CosineKitty.Astronomy.SearchHourAngle(Body.Neptune, observer1, 0, atas_Time);
-            return Time.time.ToUtcDateTime().AddHours(9);
+            var culmination = CosineKitty.Astronomy.SearchHourAngle(Body.Neptune, observer1, 0, astroTime);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
 
         //高度クラスメソッド
@@ -129,16 +129,16 @@ namespace PlanetRiseSet {
 
         //等級クラスメソッド
         public override double Mag() {
-            var Time = CosineKitty.Astronomy.Illumination(Body.Neptune, UtcAstroTime);
-            return Time.mag;
+            var illumination = CosineKitty.Astronomy.Illumination(Body.Neptune, UtcAstroTime);
+            return illumination.mag;
         }
 
         //視直径クラスメソッド
         public override double ApparentDiameter() {
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var marsDistance = CosineKitty.Astronomy.Equator(Body.Neptune, UtcAstroTime, observer1, EquatorEpoch.J2000, Aberration.Corrected);
+            var neptuneDistance = CosineKitty.Astronomy.Equator(Body.Neptune, UtcAstroTime, observer1, EquatorEpoch.J2000, Aberration.Corrected);
             // Converts the distance from astronomical units to metres.
-            double distance = marsDistance.dist * 1.495978707e+11;
+            double distance = neptuneDistance.dist * 1.495978707e+11;
             // 24764 km times 2, then times 1000 gives metres; the arctangent of that over the
             // distance, converted to arcseconds, is a little over 2″ at about 30 AU.
             double sisatyoku = (Math.Atan(NeptuneDiameter * 2 * 1000 / distance)) * (180 / Math.PI) * 3600;
@@ -148,15 +148,15 @@ namespace PlanetRiseSet {
         //赤経クラスメソッド
         public override double Ra() {
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var marsDistance = CosineKitty.Astronomy.Equator(Body.Neptune, UtcAstroTime, observer1, EquatorEpoch.J2000, Aberration.Corrected);
-            return marsDistance.ra;
+            var neptuneDistance = CosineKitty.Astronomy.Equator(Body.Neptune, UtcAstroTime, observer1, EquatorEpoch.J2000, Aberration.Corrected);
+            return neptuneDistance.ra;
         }
 
         //赤緯クラスメソッド
         public override double Dec() {
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var marsDistance = CosineKitty.Astronomy.Equator(Body.Neptune, UtcAstroTime, observer1, EquatorEpoch.J2000, Aberration.Corrected);
-            return marsDistance.dec;
+            var neptuneDistance = CosineKitty.Astronomy.Equator(Body.Neptune, UtcAstroTime, observer1, EquatorEpoch.J2000, Aberration.Corrected);
+            return neptuneDistance.dec;
         }
 
         //惑星面合クラスメソッド
@@ -173,13 +173,13 @@ namespace PlanetRiseSet {
             for (int i = 0; i < loopTimes; i++) {
                 //現在の調査時間の処理
                 surveyTime = surveyTime.AddMinutes(surveyInterval);
-                var atas_Time = new AstroTime(surveyTime);
+                var astroTime = new AstroTime(surveyTime);
 
                 // Opposition is when the Sun–Neptune longitude difference is 180°; the first
                 // minute it reaches 180° is returned.
-                double difference = Astronomy.PairLongitude(Body.Sun, Body.Neptune, atas_Time) - 180;
+                double difference = Astronomy.PairLongitude(Body.Sun, Body.Neptune, astroTime) - 180;
                 if (difference >= 0 && difference <= 0.4) {
-                    return atas_Time.ToUtcDateTime().AddHours(9);
+                    return astroTime.ToUtcDateTime().AddHours(9);
                 }
             }
             // 2000-01-01 is returned if no opposition is found within the scan window.

@@ -112,14 +112,14 @@ namespace PlanetRiseSet {
         //南中クラスメソッド
         public override DateTime CulimationTime() {
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var Time = CosineKitty.Astronomy.SearchHourAngle(Body.Pluto, observer1, 0, UtcAstroTime);
-            return Time.time.ToUtcDateTime().AddHours(9);
+            var culmination = CosineKitty.Astronomy.SearchHourAngle(Body.Pluto, observer1, 0, UtcAstroTime);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
         public override DateTime CulimationTime_Compare() {
-            var atas_Time = new AstroTime(CompareTime);
+            var astroTime = new AstroTime(CompareTime);
             var observer1 = new Observer(Ido, Keido, Elevation);
-            var Time = CosineKitty.Astronomy.SearchHourAngle(Body.Pluto, observer1, 0, atas_Time);
-            return Time.time.ToUtcDateTime().AddHours(9);
+            var culmination = CosineKitty.Astronomy.SearchHourAngle(Body.Pluto, observer1, 0, astroTime);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
 
         //高度クラスメソッド
@@ -132,8 +132,8 @@ namespace PlanetRiseSet {
 
         //等級クラスメソッド
         public override double Mag() {
-            var Time = CosineKitty.Astronomy.Illumination(Body.Pluto, UtcAstroTime);
-            return Time.mag;
+            var illumination = CosineKitty.Astronomy.Illumination(Body.Pluto, UtcAstroTime);
+            return illumination.mag;
         }
 
         //視直径クラスメソッド
@@ -175,13 +175,13 @@ namespace PlanetRiseSet {
             for (int i = 0; i < loopTimes; i++) {
                 //現在の調査時間の処理
                 surveyTime = surveyTime.AddMinutes(surveyInterval);
-                var atas_Time = new AstroTime(surveyTime);
+                var astroTime = new AstroTime(surveyTime);
 
                 // The first minute where the Sun–Pluto longitude difference reaches 180° is
                 // returned, in Japan time.
-                double difference = Astronomy.PairLongitude(Body.Sun, Body.Pluto, atas_Time) - 180;
+                double difference = Astronomy.PairLongitude(Body.Sun, Body.Pluto, astroTime) - 180;
                 if (difference >= 0 && difference <= 0.4) {
-                    return atas_Time.ToUtcDateTime().AddHours(9);
+                    return astroTime.ToUtcDateTime().AddHours(9);
                 }
             }
             // 2000-01-01 means no opposition was found in the window.

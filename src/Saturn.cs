@@ -81,43 +81,43 @@ namespace PlanetRiseSet
             Observer observer1 = new Observer(Ido, Keido, Elevation);
             // The search is limited to one day. A null result, such as no rise within that day,
             // yields the 1911-11-11 marker.
-            var m_astroTime = Astronomy.SearchRiseSet(Body.Saturn, observer1, Direction.Rise, UtcAstroTime, 1);
-            if (m_astroTime == null)
+            var riseTime = Astronomy.SearchRiseSet(Body.Saturn, observer1, Direction.Rise, UtcAstroTime, 1);
+            if (riseTime == null)
             {
                 return new DateTime(1911, 11, 11);
             }
             // Adding 9 hours turns UTC into Japan time.
-            return m_astroTime.ToUtcDateTime().AddHours(9);
+            return riseTime.ToUtcDateTime().AddHours(9);
         }
         public override DateTime Set()
         {
             Observer observer1 = new Observer(Ido, Keido, Elevation);
-            var m_astroTime = Astronomy.SearchRiseSet(Body.Saturn, observer1, Direction.Set, UtcAstroTime, 1);
-            if (m_astroTime == null)
+            var setTime = Astronomy.SearchRiseSet(Body.Saturn, observer1, Direction.Set, UtcAstroTime, 1);
+            if (setTime == null)
             {
                 return new DateTime(1911, 11, 11);
             }
-            return m_astroTime.ToUtcDateTime().AddHours(9);
+            return setTime.ToUtcDateTime().AddHours(9);
         }
         public override DateTime CulimationTime()
         {
             Observer observer1 = new Observer(Ido, Keido, Elevation);
-            var m_astroTime = Astronomy.SearchHourAngle(Body.Saturn, observer1, 0, UtcAstroTime, +1);
-            return m_astroTime.time.ToUtcDateTime().AddHours(9);
+            var culmination = Astronomy.SearchHourAngle(Body.Saturn, observer1, 0, UtcAstroTime, +1);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
         public override DateTime CulimationTime_Compare()
         {
             AstroTime compareTime = new AstroTime(CompareTime);
             Observer observer1 = new Observer(Ido, Keido, Elevation);
-            var m_astroTime = Astronomy.SearchHourAngle(Body.Saturn, observer1, 0, compareTime, +1);
-            return m_astroTime.time.ToUtcDateTime().AddHours(9);
+            var culmination = Astronomy.SearchHourAngle(Body.Saturn, observer1, 0, compareTime, +1);
+            return culmination.time.ToUtcDateTime().AddHours(9);
         }
         public override double Altitude()
         {
             Observer observer1 = new Observer(Ido, Keido, Elevation);
             // This is the altitude at the moment of transit, not at UtcAstroTime.
-            var m_astroTime = Astronomy.SearchHourAngle(Body.Saturn, observer1, 0, UtcAstroTime, +1);
-            return m_astroTime.hor.altitude;
+            var culmination = Astronomy.SearchHourAngle(Body.Saturn, observer1, 0, UtcAstroTime, +1);
+            return culmination.hor.altitude;
         }
         public override double Mag()
         {

@@ -178,11 +178,11 @@ namespace PlanetRiseSet
 
         public DateTime conjunction()
         {
-            DateTime _workTime = UtcTime;
+            DateTime workTime = UtcTime;
             for (int i = 0; i < 725600; i++)
             {
-                _workTime = _workTime.AddMinutes(1);
-                AstroTime dateTimeAstroTime = new AstroTime(_workTime);
+                workTime = workTime.AddMinutes(1);
+                AstroTime dateTimeAstroTime = new AstroTime(workTime);
                 // PairLongitude gives the Sun-minus-Uranus ecliptic longitude in degrees, 0 to
                 // 360, growing by about 1° a day. The first minute it reaches 180 is accepted.
                 double difference = Astronomy.PairLongitude(Body.Sun, Body.Uranus, dateTimeAstroTime) - 180;
