@@ -38,12 +38,8 @@ namespace PlanetRiseSet
             // UtcAstroTime.
             set
             {                
-                DateTime elortestdate = CosineKitty.Astronomy.SearchMaxElongation(CosineKitty.Body.Mercury, UtcAstroTime).time.ToUtcDateTime();
- 
                 // Stored nine hours ahead of UTC like the other times.
-                DateTime jp = elortestdate.AddHours(9);
-
-                _elongdate = jp;
+                _elongdate = CosineKitty.Astronomy.SearchMaxElongation(CosineKitty.Body.Mercury, UtcAstroTime).time.ToUtcDateTime().AddHours(9);
             }
         }
         public Mercury(double keido, double ido, DateTime time, DateTime compareTime) : base(keido, ido, time, compareTime)

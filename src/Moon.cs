@@ -61,8 +61,7 @@ namespace PlanetRiseSet {
             set {
                 // MoonPhase returns the Sun–Moon longitude difference in degrees, 0 to 360;
                 // dividing by 12 gives roughly the Moon's age in days, e.g. 90° becomes 7.5.
-                double moonage = Math.Round(CosineKitty.Astronomy.MoonPhase(UtcAstroTime) / 12, 1);
-                _moonage = moonage;
+                _moonage = Math.Round(CosineKitty.Astronomy.MoonPhase(UtcAstroTime) / 12, 1);
             }
         }
 
@@ -158,8 +157,7 @@ namespace PlanetRiseSet {
             double distance = moonDistance.dist * (1.495978707e+11);
             // MoonDiameter is 1737.4 km; doubling it, then multiplying by 1000 for metres, and
             // taking the angle in arcseconds gives about 1860″ at 384,400 km.
-            double sisatyoku = (Math.Atan(MoonDiameter * 2 * 1000 / distance)) * (180 / Math.PI) * 3600;
-            return sisatyoku;
+            return (Math.Atan(MoonDiameter * 2 * 1000 / distance)) * (180 / Math.PI) * 3600;
         }
 
         //赤経クラスメソッド
@@ -187,14 +185,12 @@ namespace PlanetRiseSet {
             // The search starts at the observation time and returns the next lunar eclipse, whose
             // peak is shown here in Japan time.
             var eclipse = CosineKitty.Astronomy.SearchLunarEclipse(UtcAstroTime);
-            var theTime = eclipse.peak.ToUtcDateTime().AddHours(9);
-            return theTime;
+            return eclipse.peak.ToUtcDateTime().AddHours(9);
         }
         public String Lunar_Eclipse_Kind() {
             var eclipse = CosineKitty.Astronomy.SearchLunarEclipse(UtcAstroTime);
-            var ec_kind = eclipse.kind;
             // The kind is matched by its enum name; any other value shows the error text.
-            switch (ec_kind.ToString()) {
+            switch (eclipse.kind.ToString()) {
                 case "Partial":
                     return "部分月食";
                 case "Total":

@@ -141,8 +141,7 @@ namespace PlanetRiseSet {
             double distance = neptuneDistance.dist * 1.495978707e+11;
             // 24764 km times 2, then times 1000 gives metres; the arctangent of that over the
             // distance, converted to arcseconds, is a little over 2″ at about 30 AU.
-            double sisatyoku = (Math.Atan(NeptuneDiameter * 2 * 1000 / distance)) * (180 / Math.PI) * 3600;
-            return sisatyoku;
+            return (Math.Atan(NeptuneDiameter * 2 * 1000 / distance)) * (180 / Math.PI) * 3600;
         }
 
         //赤経クラスメソッド

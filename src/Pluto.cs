@@ -144,8 +144,7 @@ namespace PlanetRiseSet {
             double distance = plutoDistance.dist * (1.495978707e+11);
             // This is the diameter in km, times 2, times 1000, as an angle in arcseconds at the
             // computed distance.
-            double sisatyoku = (Math.Atan(PlutoDiameter * 2 * 1000 / distance)) * (180 / Math.PI) * 3600;
-            return sisatyoku;
+            return (Math.Atan(PlutoDiameter * 2 * 1000 / distance)) * (180 / Math.PI) * 3600;
         }
 
         //赤経クラスメソッド

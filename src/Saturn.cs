@@ -132,8 +132,7 @@ namespace PlanetRiseSet
             // Converts the distance from AU to metres so it shares units with the diameter.
             var dist = equcoord.dist * 1.495978707e+11;
             // 天体の角直径
-            double ang_size = Math.Atan(SaturnDiameter * 2000 / dist) * 57.29577951308232 * 3600; // arcsec
-            return ang_size;
+            return Math.Atan(SaturnDiameter * 2000 / dist) * 57.29577951308232 * 3600; // arcsec
 
         }
         public override double Ra()

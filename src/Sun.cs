@@ -1,6 +1,5 @@
 using CosineKitty;
 using System;
-using System.Security;
 
 namespace PlanetRiseSet
 {
@@ -210,10 +209,8 @@ namespace PlanetRiseSet
         public string SolarEclipseKind()
         {
             GlobalSolarEclipseInfo GSEI_World = Astronomy.SearchGlobalSolarEclipse(UtcAstroTime);
-            EclipseKind Kind = GSEI_World.kind;
-            string Kind_Text = Kind.ToString();
             // Matches the enum names as text. Any other kind gets the error label.
-            switch (Kind_Text)
+            switch (GSEI_World.kind.ToString())
             {
                 case "Partial":
                     return "部分日食";
@@ -240,10 +237,7 @@ namespace PlanetRiseSet
             Observer observernow = new Observer(Ido, Keido, Elevation);
             // Same search and start as LocalSolarEclipseDate, so the kind belongs to that event.
             LocalSolarEclipseInfo LSEI_Local = Astronomy.SearchLocalSolarEclipse(UtcAstroTime, observernow);
-            EclipseKind Kind = LSEI_Local.kind;
-
-            string Kind_Text = Kind.ToString();
-            switch (Kind_Text)
+            switch (LSEI_Local.kind.ToString())
             {
                 case "Partial":
                     return "部分日食";

@@ -1,6 +1,5 @@
 using CosineKitty;
 using System;
-using System.Security.Policy;
 
 namespace PlanetRiseSet
 {

@@ -182,9 +182,7 @@ namespace PlanetRiseSet
                 // Next greatest elongation after UtcAstroTime. Visibility repeats this search, so
                 // both describe one event.
                 ElongationInfo date_elong = Astronomy.SearchMaxElongation(Body.Venus, UtcAstroTime);
-                DateTime Date_elong = date_elong.time.ToUtcDateTime();
-                DateTime date = Date_elong.AddHours(9);
-                _elongdate = date;
+                _elongdate = date_elong.time.ToUtcDateTime().AddHours(9);
             }
         }
 
@@ -194,10 +192,8 @@ namespace PlanetRiseSet
             set
             {
                 ElongationInfo date_elong = Astronomy.SearchMaxElongation(Body.Venus, UtcAstroTime);
-                Visibility kind = date_elong.visibility;
-                string kind_text = kind.ToString();
                 // Only Morning gets its own text. Every other visibility shows as evening.
-                switch (kind_text)
+                switch (date_elong.visibility.ToString())
                 {
                     case "Morning":
                         _visibility = "明け方の東空";
